@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// A switch that toggles a linked object and plays a sound for each state.
+/// </summary>
+public class Activatable : MonoBehaviour {
+
+	public bool isActive = false;
+	public AudioClip activateSound;
+	public AudioClip deactivateSound;
+	public InventoryItem itemToActivateSwitch;
+
+	public GameObject objectToActivate;
+
+	public bool DestroyItemAfterUse = false;
+
+	public GameObject activation_effect_Prefab;
+
+
+	public bool IsObjectActive
+	{
+		get
+		{
+			return isActive;
+		}
+	}
+
+	void Start ()
+	{
+		// The linked object starts in the inspector state of isActive.
+		if (objectToActivate != null)
+			objectToActivate.SetActive (isActive);
+	}
+
+	/// <summary>
+	/// Use the switch.
+	/// </summary>
+	public void UseSwitch()
+	{
+		ToggleObject ();
+	}
+
+	/// <summary>
+	/// Toggles the object.
+	/// </summary>
+	private void ToggleObject()
+	{
+
+		// Sounds are chosen by the state before the toggle.
+		if (!isActive)
+			AudioSource.PlayClipAtPoint (activateSound, transform.position);
+		else
+			AudioSource.PlayClipAtPoint (deactivateSound, transform.position);
+
+		if (!isActive && activation_effect_Prefab != null) {
+			GameObject effect = Instantiate (activation_effect_Prefab, transform.position, transform.rotation);
+			Destroy (effect, 2f);
+		}
+
+		// A single-use switch destroys itself before toggling, so its linked object keeps its
+		// state.
+		if (DestroyItemAfterUse) {
+			DestroyObject (gameObject);
+			return;
+		}
+
+		isActive = !isActive;
+
+		if (objectToActivate != null)
+
+			objectToActivate.SetActive (isActive);
+	}
+
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using System;
+
+//your custom modules - plaugins , native, etc ( targeting platform )
+public interface IAppModule<T>
+{
+	void Initialize(T someData);
+	void DestroyChildrens ();
+	bool IsInitialized();
+}
+
+/// <summary>
+/// initializeState is private, so an override of Initialize must call base, or IsInitialized stays
+/// false.
+/// </summary>
+public class AppModule : MonoBehaviour , IAppModule<DBItem>
+{
+	private bool initializeState = false;
+
+	public virtual void Initialize(DBItem someData )
+	{
+		Debug.Log ("Doing something...");
+		initializeState = true;
+	}
+
+	public virtual void DestroyChildrens ()
+	{
+		Debug.Log ("throw new System.NotImplementedException ();");
+	}
+
+	public virtual bool IsInitialized ()
+	{
+		return initializeState;
+	}
+
+	void Awake () 
+	{
+	}
+
+}

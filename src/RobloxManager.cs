@@ -1,0 +1,116 @@
+using GameAnalyticsSDK;
+using UnityEngine;
+
+/// <summary>
+/// Spawns and respawns the player, moving the main camera onto each new instance and tracking the
+/// respawn point.
+/// </summary>
+public class RobloxManager : Singleton<RobloxManager>
+{
+	[SerializeField]
+	private Animator playerAnimator;
+	[SerializeField]
+	private CharacterController charController;
+
+	private Vector3 lastcheckPoint;
+
+	public EpicCitadelControl playerController
+	{
+		get { return currentPLayer.GetComponent<EpicCitadelControl>(); }
+	}
+	public GameObject playerPrefab;
+	private GameObject currentPLayer;
+	[SerializeField]
+	private Transform startPoint;
+
+	public bool isCameraAttachedToPlayer = true;
+	public bool beginFromStart = true;
+
+	void OnEnable()
+	{
+		RobloxFPSPlayer.onPlayerDie += OnPlayerDie;
+	}
+
+	void OnDisable()
+	{
+		RobloxFPSPlayer.onPlayerDie -= OnPlayerDie;
+	}
+
+	void Start ()
+	{
+		GameAnalytics.Initialize ();
+	}
+
+	void OnPlayerDie()
+	{
+		// Equipment is dequipped before the player object is replaced, so the held item goes back
+		// to the inventory.
+		if (currentPLayer != null) {
+			RobloxPlayerEuipment equipment = currentPLayer.GetComponent<RobloxPlayerEuipment> ();
+			if (equipment != null && equipment.objectInHands != null)
+				equipment.Dequip ();
+		}
+		// With beginFromStart set, checkpoints are recorded but never used for respawn.
+		if (beginFromStart)
+			SpawnPlayer (startPoint.position);
+		else
+			SpawnPlayer (lastcheckPoint);
+
+		Singleton<AppodealManagerScript>.instance.showFinishInterstitial();
+	}
+
+	public void saveLastCheckPoint(Vector3 p)
+	{
+		lastcheckPoint = p;
+	}
+
+	public void StartGame()
+	{
+		GameAnalytics.NewDesignEvent ("Game Started!");
+		// Both lines store the same value; the spawn below then overwrites it with the spawned
+		// position.
+		lastcheckPoint = startPoint.position;
+		saveLastCheckPoint (startPoint.position);
+		SpawnPlayer(startPoint.position);
+	}
+	void Update()
+	{
+	}
+
+	public void SpawnPlayer(Vector3 point)
+	{
+		// This destroys whatever camera is tagged main; a camera parented to the old player would
+		// go down with it anyway, and the lines below expect another one to be main afterwards.
+		if(Camera.main != null)
+			Destroy(Camera.main.gameObject);
+		
+		var existingPlayer = FindObjectOfType<RobloxFPSPlayer> ();
+		currentPLayer = existingPlayer != null ? existingPlayer.gameObject : null;
+		if (currentPLayer != null) {
+			Destroy (currentPLayer);
+		}
+		// Spawned two units above the point so the controller does not start inside the floor.
+		currentPLayer = Instantiate(playerPrefab, point + Vector3.up * 2f, Quaternion.identity);
+		currentPLayer.GetComponent<EpicCitadelControl> ().enabled = true;
+
+		if (isCameraAttachedToPlayer) {
+			Camera.main.transform.SetParent (currentPLayer.transform);
+		} else {
+			Camera.main.transform.SetParent(null);
+			if (Camera.main.GetComponent<FollowCamera>() != null)
+				Camera.main.GetComponent<FollowCamera>().target = currentPLayer;
+		}
+
+		playerAnimator = currentPLayer.GetComponentInChildren<Animator>();
+		charController = currentPLayer.GetComponent<CharacterController>();
+
+		// The checkpoint becomes the raised spawn position, so each respawn adds another two units
+		// of height before falling.
+		SaveCheckPOint ();
+	}
+
+	public void SaveCheckPOint ()
+	{
+		lastcheckPoint = currentPLayer.transform.position;
+	}
+}
