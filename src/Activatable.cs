@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A switch that toggles a linked object and plays a sound for each state.
 /// </summary>
-public class Activatable : MonoBehaviour {
+public class Activatable : MonoBehaviour, ILockable {
 
 	public bool isActive = false;
 	public AudioClip activateSound;
@@ -23,6 +23,20 @@ public class Activatable : MonoBehaviour {
 		{
 			return isActive;
 		}
+	}
+
+	/// <summary>
+	/// As a lock: completed while the switch is on.
+	/// </summary>
+	public bool IsCompleted()
+	{
+		return isActive;
+	}
+
+	public void Complete()
+	{
+		if (!isActive)
+			UseSwitch ();
 	}
 
 	void Start ()

@@ -1,14 +1,6 @@
 using UnityEngine;
 using System;
 
-//your custom modules - plaugins , native, etc ( targeting platform )
-public interface IAppModule<T>
-{
-	void Initialize(T someData);
-	void DestroyChildrens ();
-	bool IsInitialized();
-}
-
 /// <summary>
 /// initializeState is private, so an override of Initialize must call base, or IsInitialized stays
 /// false.

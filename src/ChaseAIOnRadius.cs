@@ -112,9 +112,7 @@ public class ChaseAIOnRadius : MonoBehaviour
 		rayDir.Normalize ();
 
 		Vector3 moveDir = rayDir.normalized;
-		// Multiplying deltaTime twice makes the motion depend on frame rate: at 60 fps, speed 5
-		// gives about 0.0014 units per frame.
-		transform.position += moveDir * speed * Time.deltaTime * Time.deltaTime;
+		transform.position += moveDir * speed * Time.deltaTime;
 
 	}
 

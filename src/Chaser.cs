@@ -3,16 +3,6 @@ using UnityEngine.AI;
 using Random = UnityEngine.Random;
 
 /// <summary>
-/// CHAISE is the chase state used by both AI scripts.
-/// </summary>
-public enum AIState
-{
-	IDLE,
-	PATROL,
-	CHAISE
-}
-
-/// <summary>
 /// Patrols random points on a NavMesh and chases the player inside effectorRadius, killing on
 /// arrival.
 /// </summary>

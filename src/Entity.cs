@@ -25,3 +25,10 @@ public enum AIState
 	PATROL,
 	FLEE,
 }
+
+/// <summary>
+/// Marks an object the player can look at.
+/// </summary>
+public class Entity : MonoBehaviour
+{
+}

@@ -59,10 +59,10 @@ public class GUIList : UIGrid
 	}
 	void Clear ()
 	{
+		// Destroy waits until the end of the frame, so the children stay until then.
 		foreach (Transform child in transform)
 		{
-			if (!Application.isPlaying)
-				GameObject.Destroy (child.gameObject);
+			GameObject.Destroy (child.gameObject);
 		}
 		RepositionScrollView();
 	}
@@ -108,7 +108,7 @@ public class GUIList : UIGrid
                 // the fifth item goes to (200, -50).
                 Vector3 v = (arrangement == Arrangement.Horizontal) ?
                     new Vector3(cellWidth * widget_counter, -cellHeight * 0.5f * widget_processcountline, z) :
-                    new Vector3(cellWidth * widget_processcountline, cellHeight * 0.5f * widget_counter, z);
+                    new Vector3(cellWidth * widget_processcountline, -cellHeight * 0.5f * widget_counter, z);
 
                 // In play mode items spring to their slot with strength 15. Outside play mode they
                 // are placed directly.

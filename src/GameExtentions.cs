@@ -28,6 +28,14 @@ public static class GameExtentions {
 	}
 
 
+	/// <summary>
+	/// Destroys every child; they stay under the transform until the end of the frame.
+	/// </summary>
+	public static void Clear(this Transform this_transform) {
+		foreach (Transform child in this_transform)
+			GameObject.Destroy (child.gameObject);
+	}
+
 	public static  void StopDragging(this GameObject this_obj) {
 		draggingDistance = 0;
 		isObjectDragging = false;

@@ -34,7 +34,7 @@ public class NGUIFrame : MonoBehaviour,INGUIFrame
 
 	public virtual void OnHide()
 	{
-		if (frameInfo.isTweenFrame)ComLibAnimation.showAnimationUI (gameObject, frameInfo.hideTweenType, frameInfo.durationTimeHide, frameInfo.delayHide);
+		if (frameInfo.isTweenFrame)ComLibAnimation.hideAnimationUI (gameObject, frameInfo.hideTweenType, frameInfo.durationTimeHide, frameInfo.delayHide);
 	    gameObject.SetActive(false);
 	}
 

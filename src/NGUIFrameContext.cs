@@ -40,7 +40,7 @@ public class NGUIFrameContext : MonoBehaviour, INGUIFrameContext {
 
 	public void OnHide() {
 		if(isTweenFrame)
-			ComLibAnimation.showAnimationUI(gameObject, showTweenType, showDurationTime, hideDurationTime);
+			ComLibAnimation.hideAnimationUI(gameObject, hideTweenType, hideDurationTime, delayHide);
 		gameObject.SetActive(false);
 	}
 

@@ -26,15 +26,13 @@ public class Openable : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		// This finds any AudioSource in the scene, not necessarily one on this door; one is only
-		// added when the scene has none.
-		audioSource = FindObjectOfType<AudioSource> ();
+		// The door's own AudioSource; one is added when it has none.
+		audioSource = GetComponent<AudioSource> ();
 
 		if (audioSource == null) {
 			audioSource = gameObject.AddComponent<AudioSource> ();
 		}
 		if (audioSource != null) {
-			// Range settings apply to whichever source was found.
 			audioSource.minDistance = 0.001f;
 			audioSource.maxDistance = 0.5f;
 		}

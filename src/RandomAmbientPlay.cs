@@ -23,9 +23,8 @@ public class RandomAmbientPlay : MonoBehaviour
 		while (true) {
 			if (clips.Length > 0) {
 				Vector2 pr = Random.insideUnitCircle;
-				// The offset's y is the object's height, so clips play at roughly twice its
-				// height, within one unit horizontally.
-				Vector3 offset = new Vector3 (pr.x, transform.position.y, pr.y);
+				// Clips play at the object's height, within one unit horizontally.
+				Vector3 offset = new Vector3 (pr.x, 0f, pr.y);
 				Vector3 pos = transform.position + offset;
 				AudioClip cl = clips [Random.Range (0, clips.Length)];
 				yield return new WaitForSeconds (Random.Range (0f, 5f));

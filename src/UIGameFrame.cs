@@ -61,7 +61,7 @@ public class UIGameFrame : MonoBehaviour
 
 		dequipButton.SetActive(euqip.objectInHands != null);
 
-		bool showCross = !playerInventory.isVisible || !UIReader.instance.isVisible;
+		bool showCross = !playerInventory.isVisible && !UIReader.instance.isVisible;
 		// Scaling to zero hides the crosshair while its object stays active.
 		cross.transform.localScale = showCross? Vector3.one :Vector3.zero;
 

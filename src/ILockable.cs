@@ -1,0 +1,6 @@
+/// <summary>
+/// A lock is completed while it is open.
+/// </summary>
+public interface ILockable : ICompletable
+{
+}

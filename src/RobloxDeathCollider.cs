@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Kills the player who runs into it.
+/// </summary>
+public class RobloxDeathCollider : MonoBehaviour
+{
+}

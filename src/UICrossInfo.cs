@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the crosshair widget.
+/// </summary>
+public class UICrossInfo : MonoBehaviour
+{
+}
