@@ -67,6 +67,7 @@ public class NGUIFrame : MonoBehaviour,INGUIFrame
         // transforms.
         GameObject goContextRoot = new GameObject("ContextRoot");
         ComLibBase.SetIdentatyTransformWithParent(newFrame.transform, goContextRoot.transform);
+        newFrame.contextMenues = goContextRoot;
         NGUIFrameContext.CreateContext(goContextRoot.transform, newFrame);
         GameObject goPopUpRoot = new GameObject("PopUpRoot");
         ComLibBase.SetIdentatyTransformWithParent(newFrame.transform, goPopUpRoot.transform);
