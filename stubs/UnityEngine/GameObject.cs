@@ -156,8 +156,6 @@ namespace UnityEngine
 				Engine.Refresh(this);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return enabledSelf && gameObject.activeInHierarchy; } }
 	}
 
 	public class YieldInstruction { }

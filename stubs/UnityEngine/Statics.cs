@@ -30,7 +30,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Space }
+	public enum KeyCode { None, Escape }
 
 	public struct Touch
 	{
