@@ -26,14 +26,9 @@ public class UIReader : Singleton<UIReader>
 		root.SetActive (true);
 	}
 
-	public void Close ()
+	public void G_Close ()
 	{
 		isVisible = false;
 		root.SetActive (false);
-	}
-
-	public void G_Close ()
-	{
-		Close ();
 	}
 }
