@@ -20,7 +20,7 @@ public static class Scenes
 		Item<MusicModuleInfo> ("Music").version = "1.0";
 		var music = Prefab ("Music", typeof (AppModule), typeof (AudioSource), typeof (Music)).GetComponent<Music> ();
 		Engine.Set (music, "_source", music.GetComponent<AudioSource> ());
-		music.mainLevelMusic = Clip ("menu-music");
+		music.mainLevelMusic = music.GetComponent<AudioSource> ().clip = Clip ("menu-music");
 		music.inGameMusicClip = Clip ("game-music");
 		var app = Add<App> ("App", null);
 		app.platform = PlatformEnum.StandAlone;

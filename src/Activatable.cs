@@ -71,18 +71,14 @@ public class Activatable : MonoBehaviour, ILockable {
 			Destroy (effect, 2f);
 		}
 
-		// A single-use switch destroys itself before toggling, so its linked object keeps its
-		// state.
-		if (DestroyItemAfterUse) {
-			DestroyObject (gameObject);
-			return;
-		}
-
 		isActive = !isActive;
 
 		if (objectToActivate != null)
 
 			objectToActivate.SetActive (isActive);
+
+		if (DestroyItemAfterUse)
+			DestroyObject (gameObject);
 	}
 
 }

@@ -87,8 +87,9 @@ public class NGUIFrameContext : MonoBehaviour, INGUIFrameContext {
 			contextBehaviour = obj.AddComponent<NGUIFrameContext>();
 			Debug.LogWarning(parentWindow.name + " has not context in base class -> added pure base for compability");
 		}
+		contextBehaviour.InitTween(c);
+
 		contextBehaviour.parentFrame = parentWindow;
-		// This path never calls InitTween, so isTweenFrame stays false and OnShow receives null.
-		contextBehaviour.OnShow(null);
+		contextBehaviour.OnShow(parentWindow.argumentProp);
 	}
 }

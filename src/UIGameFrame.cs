@@ -98,6 +98,11 @@ public class UIGameFrame : MonoBehaviour
 		playerInventory.ToggleInventory();
 	}
 
+	public void G_Dequip()
+	{
+		euqip.Dequip();
+	}
+
 	public void G_FinishInteract()
 	{
 

@@ -67,6 +67,10 @@ public class GuiTests : GameTest
 	public void Frames()
 	{
 		NGUIFrameInfo menu = Frame("Menu", Context("Ctx", typeof(ArgContext))), shop = Frame("Shop");
+		var late = Context("Late", typeof(ArgContext));
+		late.isTweenFrame = true;
+		late.showTweenType = GUITweenType.scale;
+		late.durationTimeShow = 1f;
 		Play(() => {
 			Engine.Set(Gui().gameObject.AddComponent<FrameOnLoad>(), "additionalFrames", new[] { menu });
 			Engine.Set(Add<GUIStart>("Start"), "onLoadFrame", shop);
@@ -78,6 +82,11 @@ public class GuiTests : GameTest
 		Assert.True(frames[1].IsShowing && frames[1].contextRoot.name == "ContextRoot" && frames[1].transform.Find("PopUpRoot"));
 		var again = NGUIFrame.CreateFrame(menu, "arg");
 		Assert.Equal("arg", again.GetComponentInChildren<ArgContext>().arg);
+		NGUIFrameContext.AddContext(late, again.contextRoot, again);
+		var added = again.contextRoot.Find("Late(Clone)").GetComponent<ArgContext>();
+		Engine.Run(30);
+		Assert.Equal("arg", added.arg);
+		Assert.InRange(added.transform.localScale.x, 0.3f, 0.7f);
 		Assert.False(frames[1].gameObject.activeSelf);
 		Add<GUIFrameBackButton>("Back").SendMessage("G_InstantBack");
 		Assert.True(frames[1].gameObject.activeSelf && !again.gameObject.activeSelf);

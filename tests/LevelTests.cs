@@ -119,6 +119,9 @@ public class LevelTests : GameTest
 		Assert.Equal (Vector3.one, Find ("Cross").transform.localScale);
 		Assert.NotNull (Find ("DequipButton"));
 		Assert.Equal ("x1", Find ("PageCount").GetComponent<UILabel> ().text);
+		Do ("tap UIGameFrame G_Dequip", "wait 0.1");
+		Assert.Null (Find ("DequipButton"));
+		Assert.Equal ("Key", PlayerInventory.instance.items [1].name);
 		Do ("tap UIGameFrame G_Jump", "wait 0.2");
 		Assert.True (Player.transform.position.y > 1.5f);
 	}

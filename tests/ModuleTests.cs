@@ -140,18 +140,21 @@ public class ModuleTests : GameTest
 	public void Music()
 	{
 		AudioClip menu = AudioClip.Create("menu", 1, 1, 1, false), game = AudioClip.Create("game", 1, 1, 1, false);
-		Action build = () => {
-			var m = Add<Music>("Music");
-			m.mainLevelMusic = menu;
-			m.inGameMusicClip = game;
-			Engine.Set(m, "_source", m.gameObject.AddComponent<AudioSource>());
-		};
-		Engine.Scene("_Main", build);
-		Engine.Scene("Level", build);
+		var prefab = Prefab("Music", typeof(AudioSource), typeof(Music));
+		var music = prefab.GetComponent<Music>();
+		music.mainLevelMusic = prefab.GetComponent<AudioSource>().clip = menu;
+		music.inGameMusicClip = game;
+		Engine.Set(music, "_source", prefab.GetComponent<AudioSource>());
+		Engine.Scene("_Main", () => { });
+		Engine.Scene("Level", () => Add<Music>("Music"));
 		Engine.LoadFirst();
+		// Made after the first scene has loaded, as App.Start makes it: its source plays on awake
+		Object.Instantiate(prefab);
 		Application.LoadLevel(1);
 		Engine.Run(1);
-		Assert.Equal(new[] { menu, game }, Engine.played);
+		Application.LoadLevel(0);
+		Engine.Run(1);
+		Assert.Equal(new[] { menu, game, menu }, Engine.played);
 		Assert.Single(Object.FindObjectsOfType<Music>());
 	}
 

@@ -104,6 +104,10 @@ public class WorldTests : GameTest
 		Assert.False(lamp.activeSelf);
 		Assert.Equal(new[] { on, off }, Engine.played);
 		Assert.Single(Light.FindObjectsOfType<Light>());
+		sw.DestroyItemAfterUse = true;
+		sw.UseSwitch();
+		Engine.Run(1);
+		Assert.True(lamp.activeSelf && sw == null);
 	}
 
 	[Fact]

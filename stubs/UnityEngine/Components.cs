@@ -74,6 +74,17 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f, minDistance = 1f, maxDistance = 500f;
 		public bool isPlaying { get; private set; }
+		bool woken;
+
+		/// <summary>
+		/// Play on awake, Unity's default: a clip set in the Inspector starts when first enabled.
+		/// </summary>
+		void OnEnable()
+		{
+			if (!woken && clip != null)
+				Play();
+			woken = true;
+		}
 
 		public void Play()
 		{
