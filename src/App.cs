@@ -49,7 +49,7 @@ public class App : MonoBehaviour,IApp
 		if(this.transform.childCount == 0)
 			return;
 
-		foreach(Transform child in transform)
+		foreach(Transform child in transform.Cast<Transform>().ToList())
 			DestroyImmediate(child.gameObject);
 	}
 
@@ -89,6 +89,7 @@ public class App : MonoBehaviour,IApp
 			{
 				Application.Quit();
 			}
+			allInitialed = modules.All(m=>m.IsInitialized());
 		}
 		IsReady = true;
 

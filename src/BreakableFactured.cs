@@ -33,6 +33,8 @@ public class BreakableFactured : MonoBehaviour
 
 	public void Blow(Action onComplete)
 	{
+		// A running gather loop is stopped, so it no longer pulls the fragments back.
+		StopAllCoroutines ();
 		foreach (Transform child in transform) {
 			var _chRg = child.GetComponent<Rigidbody> ();
 			if (_chRg != null) {
@@ -53,6 +55,9 @@ public class BreakableFactured : MonoBehaviour
 		// Any previous gather loop is stopped first so two never run together.
 		StopAllCoroutines ();
 		StartCoroutine (C_Gather ());
+		// As with Blow, the callback runs at once, not after the pieces land.
+		if(onComplete != null)
+			onComplete.Invoke ();
 	}
 
 	IEnumerator C_Gather()
@@ -62,9 +67,9 @@ public class BreakableFactured : MonoBehaviour
 		while (true) {
 			for (int i = 0; i < transform.childCount; i++) {
 				var _chRg = transform.GetChild (i).GetComponent<Rigidbody> ();
-				// Removing the Rigidbody stops physics from fighting the lerp; later Blows find no
-				// body.
-				Destroy (_chRg);
+				// A kinematic Rigidbody does not fight the lerp; Blow releases it again.
+				if (_chRg != null)
+					_chRg.isKinematic = true;
 				transform.GetChild (i).localPosition = Vector3.Lerp (transform.GetChild (i).localPosition, fractureInitialPosition [transform.GetChild (i).gameObject], Time.deltaTime * 3f);
 				transform.GetChild (i).localRotation = Quaternion.Slerp (transform.GetChild (i).localRotation, fractureInitialRotation [transform.GetChild (i).gameObject], Time.deltaTime * 3f);
 			}

@@ -69,9 +69,8 @@ public class Chaser : MonoBehaviour
 		// Random.Range with ints excludes the upper bound, so every point can be picked.
 		destPoint = Random.Range(0, points.Length);
 
-		// The same point twice in a row is rerolled by recursion; with a single point, as point 0
-		// is always the previous pick, it never ends.
-		if (destPoint != prevrandomPont) {
+		// The same point twice in a row is rerolled by recursion, unless it is the only point.
+		if (destPoint != prevrandomPont || points.Length == 1) {
 			agent.destination = points [destPoint].position;
 			
 			prevrandomPont = destPoint;

@@ -15,8 +15,9 @@ public static class ComLibAnimation {
 			case GUITweenType.alpha:
 				// The panel starts fully transparent and tweens to alpha 1, which is the alpha of
 				// Color.black.
-				gameObject.GetComponentInChildren<UIPanel>().alpha = Color.clear.a;
-				TweenAlpha.Begin(gameObject, duration, Color.black.a).delay = delay;
+				UIPanel panel = gameObject.GetComponentInChildren<UIPanel>();
+				panel.alpha = Color.clear.a;
+				TweenAlpha.Begin(panel.gameObject, duration, Color.black.a).delay = delay;
 				break;
 			case GUITweenType.scale:
 				gameObject.transform.localScale = Vector3.zero;

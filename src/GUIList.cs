@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 //controling ngui content flow 
 public class GUIList : UIGrid
@@ -59,10 +60,14 @@ public class GUIList : UIGrid
 	}
 	void Clear ()
 	{
-		// Destroy waits until the end of the frame, so the children stay until then.
-		foreach (Transform child in transform)
+		// In play mode Destroy waits until the end of the frame, so the children stay until then;
+		// outside play mode they go at once.
+		foreach (Transform child in transform.Cast<Transform>().ToList())
 		{
-			GameObject.Destroy (child.gameObject);
+			if (Application.isPlaying)
+				GameObject.Destroy (child.gameObject);
+			else
+				GameObject.DestroyImmediate (child.gameObject);
 		}
 		RepositionScrollView();
 	}

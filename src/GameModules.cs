@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Linq;
 
 //create game modules - all points of interests and place that you jump to and enterance 
 //it can be like pve pve modules 
@@ -20,7 +21,7 @@ public class GameModules : MonoBehaviour
 
 	void Clear()
 	{
-		foreach(Transform child in transform)
+		foreach(Transform child in transform.Cast<Transform>().ToList())
 			DestroyImmediate(child.gameObject);
 	}
 

@@ -35,8 +35,8 @@ public class LoadingProcessHandler : MonoBehaviour
             if (progressLabel != null)
             {
                 // Shows the eased bar value rather than raw progress, so the label matches the
-                // bar.
-                progressLabel.text = progressLoad.sliderValue.ToString("0.0%");
+                // bar; without a bar, the raw progress.
+                progressLabel.text = (progressLoad != null ? progressLoad.sliderValue : async.progress).ToString("0.0%");
             }
             startTime += Time.deltaTime;
             // Once reached, this runs every frame and overrides the percentage text.

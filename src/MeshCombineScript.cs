@@ -18,8 +18,8 @@ public class MeshCombineScript : MonoBehaviour {
 
 		for (int i = 0; i < meshFilters.Length; i++) {
 			combines [i].mesh = meshFilters [i].sharedMesh;
-			// World matrices are used, so an object not at the origin shows its children offset.
-			combines [i].transform = meshFilters [i].transform.localToWorldMatrix;
+			// Each child's world matrix is brought into this object's space, where the mesh is drawn.
+			combines [i].transform = transform.worldToLocalMatrix * meshFilters [i].transform.localToWorldMatrix;
 			meshFilters [i].gameObject.SetActive (false);
 		}
 

@@ -67,8 +67,7 @@ public class RobloxManager : Singleton<RobloxManager>
 	public void StartGame()
 	{
 		GameAnalytics.NewDesignEvent ("Game Started!");
-		// Both lines store the same value; the spawn below then overwrites it with the spawned
-		// position.
+		// Both lines store the same value; the spawn below stores it again.
 		lastcheckPoint = startPoint.position;
 		saveLastCheckPoint (startPoint.position);
 		SpawnPlayer(startPoint.position);
@@ -79,10 +78,10 @@ public class RobloxManager : Singleton<RobloxManager>
 
 	public void SpawnPlayer(Vector3 point)
 	{
-		// This destroys whatever camera is tagged main; a camera parented to the old player would
-		// go down with it anyway, and the lines below expect another one to be main afterwards.
+		// This destroys whatever camera is tagged main at once; a camera parented to the old player
+		// would go down with it anyway, and the lines below expect another one to be main afterwards.
 		if(Camera.main != null)
-			Destroy(Camera.main.gameObject);
+			DestroyImmediate(Camera.main.gameObject);
 		
 		var existingPlayer = FindObjectOfType<RobloxFPSPlayer> ();
 		currentPLayer = existingPlayer != null ? existingPlayer.gameObject : null;
@@ -104,9 +103,8 @@ public class RobloxManager : Singleton<RobloxManager>
 		playerAnimator = currentPLayer.GetComponentInChildren<Animator>();
 		charController = currentPLayer.GetComponent<CharacterController>();
 
-		// The checkpoint becomes the raised spawn position, so each respawn adds another two units
-		// of height before falling.
-		SaveCheckPOint ();
+		// The checkpoint becomes the spawn point itself, not the raised position.
+		saveLastCheckPoint (point);
 	}
 
 	public void SaveCheckPOint ()

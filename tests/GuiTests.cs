@@ -95,7 +95,8 @@ public class GuiTests : GameTest
 	[Fact]
 	public void Tweens()
 	{
-		NGUIContextFrameInfo fade = Context("Fade", typeof(UIPanel)), grow = Context("Grow");
+		NGUIContextFrameInfo fade = Context("Fade"), grow = Context("Grow");
+		Add<UIPanel>("Panel").transform.SetParent(Resources.Load<GameObject>("Prefab/Fade").transform);
 		var menu = Frame("Menu", fade, grow);
 		menu.isTweenFrame = fade.isTweenFrame = grow.isTweenFrame = true;
 		menu.durationTimeShow = fade.durationTimeShow = grow.durationTimeShow = 1f;

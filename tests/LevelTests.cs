@@ -77,12 +77,13 @@ public class LevelTests : GameTest
 	public void RespawnsAtLastCheckpoint ()
 	{
 		Level ();
-		RobloxManager.instance.beginFromStart = false;
+		RobloxManager.instance.beginFromStart = RobloxManager.instance.isCameraAttachedToPlayer = false;
 		WalkInto ("CheckPoint", new Vector3 (-17.5f, 1.01f, -20));
 		Vector3 at = Player.transform.position;
 		Player.Die ();
 		Engine.Run (1);
 		Near (at + Vector3.up * 2, Player.transform.position);
+		Assert.Same (Player.gameObject, Camera.main.GetComponent<FollowCamera> ().target);
 	}
 
 	[Fact]

@@ -25,6 +25,13 @@ public class ModuleTests : GameTest
 		}
 	}
 
+	class Slow : Probe
+	{
+		int asked;
+
+		public override bool IsInitialized() { return ++asked > 2 && base.IsInitialized(); }
+	}
+
 	static AppModuleInfo Module(string name, PlatformEnum platform, string version)
 	{
 		var info = Item<AppModuleInfo>(name);
@@ -49,8 +56,15 @@ public class ModuleTests : GameTest
 		info.initdata = ScriptableObject.CreateInstance<DBItem>();
 		int loaded = 0;
 		global::App.onModulesLoaded += () => loaded++;
+		// ready only when asked again; a wait that never asks again is stopped by its log
+		Item<AppModuleInfo>("Slow");
+		Prefab("Slow", typeof(Slow));
+		int busy = 0;
+		Application.LogCallback spin = (m, s, t) => { if (m.StartsWith("Modules are") && ++busy > 9) throw new TimeoutException(); };
+		Application.logMessageReceived += spin;
 		App app = null;
 		Play(() => app = Add<App>("App"));
+		Application.logMessageReceived -= spin;
 		var mod = app.transform.Find("Mod").GetComponent<Probe>();
 		Assert.Same(info.initdata, mod.data);
 		Assert.True(mod.IsInitialized() && loaded == 1);
@@ -92,7 +106,11 @@ public class ModuleTests : GameTest
 		Prefab("B");
 		int loaded = 0;
 		global::GameModules.onGameModulesLoaded += () => loaded++;
-		Play(() => Add<GameModules>("GM"));
+		Play(() => {
+			var gm = Add<GameModules>("GM");
+			for (int i = 0; i < 3; i++)
+				new GameObject("Old").transform.SetParent(gm.transform);
+		});
 		Assert.Equal("A,B", Names(GameObject.Find("GM").transform));
 		Assert.Equal(1, loaded);
 	}

@@ -158,6 +158,10 @@ public class WorldTests : GameTest
 			Engine.Run(1);
 		Assert.Contains(die, Engine.played);
 		Assert.Equal(Vector3.zero, chaser.transform.position);
+		// a single patrol point is picked again and again
+		chaser.points = new[] { points[1] };
+		Engine.RunSeconds(11);
+		Assert.Equal(points[1].position, nav.destination);
 	}
 
 	[Fact]
@@ -302,10 +306,15 @@ public class WorldTests : GameTest
 		Assert.True(blown);
 		for (int i = 0; i < 2; i++)
 			Assert.NotEqual(new Vector3(i, 0, 0), wall.transform.GetChild(i).localPosition);
-		wall.Gather(null);
+		wall.Gather(() => blown = false);
 		Engine.RunSeconds(4);
+		Assert.False(blown);
 		for (int i = 0; i < 2; i++)
 			Assert.InRange((wall.transform.GetChild(i).localPosition - new Vector3(i, 0, 0)).magnitude, 0f, 0.001f);
+		// blown again after a gather
+		wall.Blow(null);
+		Engine.Run(30);
+		Assert.InRange((wall.transform.GetChild(1).localPosition - Vector3.right).magnitude, 0.01f, 100f);
 	}
 
 	[Fact]
@@ -315,6 +324,7 @@ public class WorldTests : GameTest
 		GameObject part = null;
 		Play(() => {
 			m = Add<MeshCombineScript>("Combined");
+			m.transform.position = new Vector3(0, 0, 3);
 			for (int i = 1; i < 3; i++) {
 				var f = At(i).gameObject.AddComponent<MeshFilter>();
 				f.sharedMesh = new Mesh { vertices = new[] { Vector3.zero, Vector3.up }, triangles = new[] { 0, 1, 1 } };
@@ -324,7 +334,7 @@ public class WorldTests : GameTest
 		});
 		var mesh = m.GetComponent<MeshFilter>().mesh;
 		Assert.Equal(new[] { 0, 1, 1, 2, 3, 3 }, mesh.triangles);
-		Assert.Equal(new Vector3(2, 1, 0), mesh.vertices[3]);
+		Assert.Equal(new Vector3(2, 1, -3), mesh.vertices[3]);
 		Assert.False(part.activeSelf);
 		Assert.True(m.gameObject.activeSelf);
 	}

@@ -195,12 +195,18 @@ public class TweenAlpha : UITweener
 {
 	public float from, to;
 
-	protected override void Sample(float f) { GetComponentInChildren<UIPanel>(true).alpha = Mathf.Lerp(from, to, f); }
+	protected override void Sample(float f)
+	{
+		var panel = GetComponent<UIPanel>();
+		if (panel != null)
+			panel.alpha = Mathf.Lerp(from, to, f);
+	}
 
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
 	{
 		var tw = Begin<TweenAlpha>(go, duration);
-		tw.from = go.GetComponentInChildren<UIPanel>(true).alpha;
+		var panel = go.GetComponent<UIPanel>();
+		tw.from = panel != null ? panel.alpha : 0f;
 		tw.to = alpha;
 		return tw;
 	}

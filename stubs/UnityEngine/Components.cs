@@ -19,7 +19,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Camera main
 		{
-			get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera") && !c.gameObject.doomed); }
+			get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); }
 		}
 
 		float HalfHeight(float depth)

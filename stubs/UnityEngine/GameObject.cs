@@ -11,7 +11,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool activeSelfFlag = true, asset, dontDestroy, doomed;
+		internal bool activeSelfFlag = true, asset, dontDestroy;
 		public string tag = "Untagged";
 		public int layer;
 

@@ -117,9 +117,6 @@ namespace UnityEngine
 		{
 			if (Dead(obj))
 				return;
-			if (t <= 0f && obj is GameObject g)
-				foreach (var c in g.GetComponentsInChildren<Transform>(true))
-					c.gameObject.doomed = true;
 			Engine.destroyQueue.Add(new KeyValuePair<float, Object>(Time.time + t, obj));
 		}
 

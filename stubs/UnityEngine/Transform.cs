@@ -20,7 +20,12 @@ namespace UnityEngine
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+		public IEnumerator GetEnumerator()
+		{
+			// By index, as Unity's: a child removed on the way shifts the ones after it.
+			for (int i = 0; i < childCount; i++)
+				yield return GetChild(i);
+		}
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -80,6 +85,7 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 p) { return Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
+		public Matrix4x4 worldToLocalMatrix { get { return Matrix4x4.Of(InverseTransformPoint); } }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
 

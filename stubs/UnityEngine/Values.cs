@@ -167,15 +167,21 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Translation, rotation and scale only, which is all the scripts build.
+	/// An affine map, kept as the images of the three axes and the origin.
 	/// </summary>
 	public struct Matrix4x4
 	{
-		Vector3 t, s;
-		Quaternion r;
+		Vector3 x, y, z, t;
 
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return new Matrix4x4 { t = pos, r = q, s = s }; }
-		public Vector3 MultiplyPoint(Vector3 p) { return t + r * Vector3.Scale(s, p); }
+		internal static Matrix4x4 Of(Func<Vector3, Vector3> f)
+		{
+			var o = f(Vector3.zero);
+			return new Matrix4x4 { x = f(Vector3.right) - o, y = f(Vector3.up) - o, z = f(Vector3.forward) - o, t = o };
+		}
+
+		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return Of(p => pos + q * Vector3.Scale(s, p)); }
+		public Vector3 MultiplyPoint(Vector3 p) { return x * p.x + y * p.y + z * p.z + t; }
+		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b) { return Of(p => a.MultiplyPoint(b.MultiplyPoint(p))); }
 	}
 
 	public struct Ray
