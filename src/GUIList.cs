@@ -86,25 +86,25 @@ public class GUIList : UIGrid
 		int widget_counter = 0;
 
 		int widget_processcountline = 0;
-        System.Collections.Generic.List<Transform> itEms = new System.Collections.Generic.List<Transform>();
+        System.Collections.Generic.List<Transform> items = new System.Collections.Generic.List<Transform>();
         foreach (T item in _list)
 		{
             // Each entry is a new copy of _prefabItem at unit scale and the grid origin.
             // ForceUpdate stores the item and calls UpdateItem.
-            GUIListItem a = GameObject.Instantiate(_prefabItem) as GUIListItem;
+            GUIListItem a = GameObject.Instantiate(_prefabItem);
             a.transform.parent = transform;
             a.transform.localScale = Vector3.one;
             a.transform.localPosition = Vector3.zero;
-            itEms.Add(a.transform);
+            items.Add(a.transform);
 			a.ForceUpdate(item);
 		}
         // The custom layout places only the items just created. The other branch walks every child
         // of the grid.
         if (useCustomArange)
         {
-            for (int i = 0, imax = itEms.Count; i < imax; ++i)
+            for (int i = 0, imax = items.Count; i < imax; ++i)
             {
-                Transform t = itEms[i] as Transform;
+                Transform t = items[i];
                 if (!NGUITools.GetActive(t.gameObject) && hideInactive) continue;
 
                 float z = t.localPosition.z;
@@ -182,24 +182,24 @@ public class GUIList : UIGrid
 		int widget_counter = 0;
 
 		int widget_processcountline = 0;
-        System.Collections.Generic.List<Transform> itEms = new System.Collections.Generic.List<Transform>();
+        System.Collections.Generic.List<Transform> items = new System.Collections.Generic.List<Transform>();
         // Items keep the order of _list.
         for (int i = 0; i < _list.Length; i++)
 		{
             Object item = _list[i];
-            GUIListItem a = GameObject.Instantiate(_prefabItem) as GUIListItem;
+            GUIListItem a = GameObject.Instantiate(_prefabItem);
             a.transform.parent = transform;
             a.transform.localScale = Vector3.one;
             a.transform.localPosition = Vector3.zero;
-            itEms.Add(a.transform);
+            items.Add(a.transform);
             a.ForceUpdate(item);
 			repositionNow = true;
 		}
         if (useCustomArange)
         {
-            for (int i = 0, imax = itEms.Count; i < imax; ++i)
+            for (int i = 0, imax = items.Count; i < imax; ++i)
             {
-                Transform t = itEms[i] as Transform;
+                Transform t = items[i];
                 if (!NGUITools.GetActive(t.gameObject) && hideInactive) continue;
 
                 float z = t.localPosition.z;
