@@ -51,8 +51,8 @@ public class GUIFollow : MonoBehaviour
 
 		// Widgets are disabled instead of the object, so LateUpdate keeps running and can show
 		// them again.
-		var wgs2 = base.gameObject.GetComponentsInChildren<UIWidget>();
-		foreach(var wg in wgs2)
+		var widgets = gameObject.GetComponentsInChildren<UIWidget>();
+		foreach(var wg in widgets)
 			wg.enabled=IsVisible;
 
 
