@@ -15,7 +15,7 @@ public class Openable : MonoBehaviour {
 	public AudioClip doorIsLockedSound;
 
 	GameObject doorLocker = null;
-	Activatable isActivableLock = null;
+	Activatable activatableLock = null;
 
 	public GameObject lockPrefab;
 	public Transform lockMountPoint;
@@ -43,7 +43,7 @@ public class Openable : MonoBehaviour {
 			doorLocker.transform.localPosition = Vector3.zero;
 			doorLocker.transform.localRotation = Quaternion.identity;
 			doorLocker.transform.localScale = Vector3.one;
-			isActivableLock = doorLocker.GetComponent<Activatable> ();
+			activatableLock = doorLocker.GetComponent<Activatable> ();
 			// The mount is reparented under the door so the lock moves with it.
 			lockMountPoint.SetParent (transform, true);
 		}
@@ -66,7 +66,7 @@ public class Openable : MonoBehaviour {
 		// A door with a lock opens only while the lock's switch is active; otherwise only the
 		// locked sound plays.
 		if (doorLocker != null) {
-			if (isActivableLock != null && isActivableLock.IsObjectActive) {
+			if (activatableLock != null && activatableLock.IsObjectActive) {
 				ProcessDoor ();
 			} else
 				AudioSource.PlayClipAtPoint (doorIsLockedSound, transform.position);

@@ -16,10 +16,10 @@ public class RobloxManager : Singleton<RobloxManager>
 
 	public EpicCitadelControl playerController
 	{
-		get { return currentPLayer.GetComponent<EpicCitadelControl>(); }
+		get { return currentPlayer.GetComponent<EpicCitadelControl>(); }
 	}
 	public GameObject playerPrefab;
-	private GameObject currentPLayer;
+	private GameObject currentPlayer;
 	[SerializeField]
 	private Transform startPoint;
 
@@ -45,8 +45,8 @@ public class RobloxManager : Singleton<RobloxManager>
 	{
 		// Equipment is dequipped before the player object is replaced, so the held item goes back
 		// to the inventory.
-		if (currentPLayer != null) {
-			RobloxPlayerEuipment equipment = currentPLayer.GetComponent<RobloxPlayerEuipment> ();
+		if (currentPlayer != null) {
+			RobloxPlayerEuipment equipment = currentPlayer.GetComponent<RobloxPlayerEuipment> ();
 			if (equipment != null && equipment.objectInHands != null)
 				equipment.Dequip ();
 		}
@@ -84,24 +84,24 @@ public class RobloxManager : Singleton<RobloxManager>
 			DestroyImmediate(Camera.main.gameObject);
 		
 		var existingPlayer = FindObjectOfType<RobloxFPSPlayer> ();
-		currentPLayer = existingPlayer != null ? existingPlayer.gameObject : null;
-		if (currentPLayer != null) {
-			Destroy (currentPLayer);
+		currentPlayer = existingPlayer != null ? existingPlayer.gameObject : null;
+		if (currentPlayer != null) {
+			Destroy (currentPlayer);
 		}
 		// Spawned two units above the point so the controller does not start inside the floor.
-		currentPLayer = Instantiate(playerPrefab, point + Vector3.up * 2f, Quaternion.identity);
-		currentPLayer.GetComponent<EpicCitadelControl> ().enabled = true;
+		currentPlayer = Instantiate(playerPrefab, point + Vector3.up * 2f, Quaternion.identity);
+		currentPlayer.GetComponent<EpicCitadelControl> ().enabled = true;
 
 		if (isCameraAttachedToPlayer) {
-			Camera.main.transform.SetParent (currentPLayer.transform);
+			Camera.main.transform.SetParent (currentPlayer.transform);
 		} else {
 			Camera.main.transform.SetParent(null);
 			if (Camera.main.GetComponent<FollowCamera>() != null)
-				Camera.main.GetComponent<FollowCamera>().target = currentPLayer;
+				Camera.main.GetComponent<FollowCamera>().target = currentPlayer;
 		}
 
-		playerAnimator = currentPLayer.GetComponentInChildren<Animator>();
-		charController = currentPLayer.GetComponent<CharacterController>();
+		playerAnimator = currentPlayer.GetComponentInChildren<Animator>();
+		charController = currentPlayer.GetComponent<CharacterController>();
 
 		// The checkpoint becomes the spawn point itself, not the raised position.
 		saveLastCheckPoint (point);
@@ -109,6 +109,6 @@ public class RobloxManager : Singleton<RobloxManager>
 
 	public void SaveCheckPOint ()
 	{
-		lastcheckPoint = currentPLayer.transform.position;
+		lastcheckPoint = currentPlayer.transform.position;
 	}
 }

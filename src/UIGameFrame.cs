@@ -30,7 +30,7 @@ public class UIGameFrame : MonoBehaviour
 	private GameObject dequipButton;
 
 	EpicCitadelControl player;
-	RobloxPlayerEuipment euqip;
+	RobloxPlayerEuipment equipment;
 
 	void Start()
 	{
@@ -45,21 +45,21 @@ public class UIGameFrame : MonoBehaviour
 			player = GameObject.FindObjectOfType<EpicCitadelControl>();
 
 			if(player !=null)
-				euqip = player.GetComponent<RobloxPlayerEuipment>();
+				equipment = player.GetComponent<RobloxPlayerEuipment>();
 
 			if (player == null)
 				return;
 		}
 
-		bool collactable = PlayerInventory.instance != null && PlayerInventory.instance.IsLookingOnCollectable;
+		bool collectable = PlayerInventory.instance != null && PlayerInventory.instance.IsLookingOnCollectable;
 		// Use covers usable, openable and readable targets. Both flags are false without an
 		// inventory.
 		bool useable = PlayerInventory.instance != null && (PlayerInventory.instance.IsLookingOnUsable || PlayerInventory.instance.IsLookingOnOpenable || PlayerInventory.instance.IsLookingOnReadable);
 
 		useButton.SetActive(useable);
-		collectButton.SetActive(collactable);
+		collectButton.SetActive(collectable);
 
-		dequipButton.SetActive(euqip.objectInHands != null);
+		dequipButton.SetActive(equipment.objectInHands != null);
 
 		bool showCross = !playerInventory.isVisible && !UIReader.instance.isVisible;
 		// Scaling to zero hides the crosshair while its object stays active.
@@ -100,7 +100,7 @@ public class UIGameFrame : MonoBehaviour
 
 	public void G_Dequip()
 	{
-		euqip.Dequip();
+		equipment.Dequip();
 	}
 
 	public void G_FinishInteract()
