@@ -39,7 +39,7 @@ public class Chaser : MonoBehaviour
 
 	private NavMeshAgent agent;
 
-	private int prevrandomPont = 0;
+	private int prevRandomPoint = 0;
 
 	private float timeOfWalkStart;
 
@@ -70,11 +70,10 @@ public class Chaser : MonoBehaviour
 		destPoint = Random.Range(0, points.Length);
 
 		// The same point twice in a row is rerolled by recursion, unless it is the only point.
-		if (destPoint != prevrandomPont || points.Length == 1) {
+		if (destPoint != prevRandomPoint || points.Length == 1) {
 			agent.destination = points [destPoint].position;
 			
-			prevrandomPont = destPoint;
-			prevrandomPont = destPoint;
+			prevRandomPoint = destPoint;
 
 			if (state != AIState.PATROL) {
 				anim.SetTrigger ("Walk");
