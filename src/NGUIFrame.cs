@@ -43,8 +43,7 @@ public class NGUIFrame : MonoBehaviour,INGUIFrame
 	/// </summary>
 	public static NGUIFrame CreateFrame(NGUIFrameInfo frm)
 	{
-		NGUIFrame res = CreateFrame (frm, null);
-		return res;
+		return CreateFrame (frm, null);
 	}
 
 	#region static 

@@ -24,8 +24,7 @@ public static  class ServerUtils  {
 
 	public static string ListToJson<T>(List<T> list) {
 		// LitJson is used for lists because JsonUtility cannot serialize a bare top-level list.
-		string s = LitJson.JsonMapper.ToJson(list);
-		return s;
+		return LitJson.JsonMapper.ToJson(list);
 	}
 
 	public static string ToJson<T>(T dataObject) {
@@ -33,7 +32,6 @@ public static  class ServerUtils  {
 	}
 
 	public static T FromJon<T>(string jsonString) {
-		T data = JsonUtility.FromJson<T>(jsonString);
-		return data;
+		return JsonUtility.FromJson<T>(jsonString);
 	}
 }
