@@ -27,7 +27,7 @@ public class ScenarioTracker : Singleton<ScenarioTracker>
 		gameOver.Hide ();
 		Vector3 initialScale = enemyHolder.transform.localScale;
 		// The enemy starts at zero scale and grows back to its scene scale after the blast.
-		enemyHolder.transform.localScale = Vector4.zero;
+		enemyHolder.transform.localScale = Vector3.zero;
 		enemyHolder.transform.position = enemyPoint.position;
 		// The chaser returns to this point after each kill.
 		enemyHolder.GetComponent<Chaser> ().SetInitialPosition (enemyPoint.position);

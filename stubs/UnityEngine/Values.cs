@@ -59,13 +59,6 @@ namespace UnityEngine
 		public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 	}
 
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public static Vector4 zero { get { return new Vector4(); } }
-		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-	}
-
 	public struct Quaternion
 	{
 		public float x, y, z, w;
