@@ -81,15 +81,13 @@ public class App : MonoBehaviour,IApp
 			}
 		}
 
-		bool allInitialed  = modules.All(m=>m.IsInitialized());
-		while (!allInitialed) 
+		while (!modules.All(m=>m.IsInitialized())) 
 		{
 			Debug.Log ("Modules are initializing... App is Busy");
 			if(Input.GetKey(KeyCode.Escape))
 			{
 				Application.Quit();
 			}
-			allInitialed = modules.All(m=>m.IsInitialized());
 		}
 		IsReady = true;
 
